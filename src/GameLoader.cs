@@ -65,7 +65,10 @@ public class GameLoader : MonoBehaviour
 	{
 		started = true;
 		if(string.IsNullOrEmpty(gameVersion))
+		{
 			print ("WARNING:  No game version found!  Pulling from:" + gameFilePath+gameName + ".unity3d");
+			www = new WWW(gameFilePath+gameName + ".unity3d");
+		}
 		else
 		{
 			string downUrl = gameName +gameVersion + ".unity3d";
