@@ -38,8 +38,8 @@ public class Player
 		loader.bg = new Texture();
 		loader.Start();
 		var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-		MethodInfo onGUI = typeof(GameLoader).GetMethod("OnGUI", flags);
-		FieldInfo isReady = typeof(GameLoader).GetField("isReady", flags);
+		var onGUI = typeof(GameLoader).GetMethod("OnGUI", flags);
+		var isReady = typeof(GameLoader).GetField("isReady", flags);
 		while (!(bool)isReady.GetValue(loader))
 		{
 			onGUI.Invoke(loader, null);

@@ -15,7 +15,7 @@ public class GameLoaderTests
 			File.WriteAllText(Path.Combine(folder, "AirWars_" + game + ".unity3d"), "game");
 		var output = new StringWriter();
 		Console.SetOut(output);
-		Player.Main(new[] { folder, "http://127.0.0.1:" + port + "/" });
+		Assert.True(Task.Run(() => Player.Main(new[] { folder, "http://127.0.0.1:" + port + "/" })).Wait(30000));
 		Assert.Contains(expected, output.ToString());
 	}
 }
